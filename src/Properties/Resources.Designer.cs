@@ -840,7 +840,7 @@ namespace ReportManager.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Email name.
+        ///   Looks up a localized string similar to EmailName.
         /// </summary>
         public static string tblEmailSettings_EmailName {
             get {
@@ -876,7 +876,7 @@ namespace ReportManager.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Smtp port.
+        ///   Looks up a localized string similar to SmtpPort.
         /// </summary>
         public static string tblEmailSettings_SmtpPort {
             get {
@@ -885,7 +885,7 @@ namespace ReportManager.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Smtp server.
+        ///   Looks up a localized string similar to SmtpServer.
         /// </summary>
         public static string tblEmailSettings_SmtpServer {
             get {
@@ -939,7 +939,7 @@ namespace ReportManager.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ID.
+        ///   Looks up a localized string similar to Tags.
         /// </summary>
         public static string tblReports_Keys {
             get {

@@ -106,12 +106,12 @@ namespace ReportManager.RMForms
             if (this.WindowState == WindowState.Maximized)
             {
                 this.WindowState = WindowState.Normal;
-                btnMax.ToolTip = Resources.btnMaximize;
+                btnMax.ToolTip = Properties.Resources.btnMaximize;
             }
             else
             {
                 this.WindowState = WindowState.Maximized;
-                btnMax.ToolTip = Resources.btnRestoreDown;
+                btnMax.ToolTip = Properties.Resources.btnRestoreDown;
             }
         }
 
@@ -157,7 +157,7 @@ namespace ReportManager.RMForms
         {
             if (SelectedStandartEmailSettings.ToString().Length > 0)
             {
-                if (CustomMessageBox.Show(Resources.MsgString_Delete + "\n" + SelectedStandartEmailSettings, Resources.FrmStandartEmailSet_Title, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+                if (CustomMessageBox.Show(Properties.Resources.MsgString_Delete + "\n" + SelectedStandartEmailSettings, Properties.Resources.FrmStandartEmailSet_Title, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
                 {
                     DeleteSelectedEmailSettings(SelectedStandartEmailSettings.ToString());
                     LoadEmailSettings();
@@ -202,7 +202,7 @@ namespace ReportManager.RMForms
             List<string> dataID = new List<string>();
             DataTable dataTable = new DataTable();
             // Only the name column is selected, so any returned row means the name is taken.
-            dataTable = MainQueries.SelectData(Resources.tblStandartEmailSettings_Name, Resources.tblStandartEmailSettings, Resources.tblStandartEmailSettings_Name, value);
+            dataTable = MainQueries.SelectData(Properties.Resources.tblStandartEmailSettings_Name, Properties.Resources.tblStandartEmailSettings, Properties.Resources.tblStandartEmailSettings_Name, value);
             foreach (DataRow dr in dataTable.Rows)
             {
                 for (int i = 0; i < dataTable.Columns.Count; i++) 
@@ -219,7 +219,7 @@ namespace ReportManager.RMForms
         {
             try
             {
-                MainQueries.SaveData(Resources.tblStandartEmailSettings, EmailName, EmailSmtpServer, EmailSmtpPort, IsSslUsed);
+                MainQueries.SaveData(Properties.Resources.tblStandartEmailSettings, EmailName, EmailSmtpServer, EmailSmtpPort, IsSslUsed);
             }
             catch (Exception ex)
             {
@@ -234,7 +234,7 @@ namespace ReportManager.RMForms
         {
             lstStandartEmailServers.Items.Clear();
             DataTable dataTable = new DataTable();
-            dataTable = MainQueries.LoadData(Resources.tblStandartEmailSettings_Name, Resources.tblStandartEmailSettings );
+            dataTable = MainQueries.LoadData(Properties.Resources.tblStandartEmailSettings_Name, Properties.Resources.tblStandartEmailSettings );
             foreach (DataRow dr in dataTable.Rows)
             {
                 for (int i = 0; i < dataTable.Columns.Count; i++)
@@ -252,7 +252,7 @@ namespace ReportManager.RMForms
         {
             try
             {
-                MainQueries.DeleteRecord(Resources.tblStandartEmailSettings, Resources.tblStandartEmailSettings_Name, selectedEmailServer);
+                MainQueries.DeleteRecord(Properties.Resources.tblStandartEmailSettings, Properties.Resources.tblStandartEmailSettings_Name, selectedEmailServer);
             }
             catch (Exception ex)
             {
@@ -340,15 +340,15 @@ namespace ReportManager.RMForms
         private void ReadStandartEmailSet(string EmailSettings)
         {
             EmailName = EmailSettings;
-            DataTable dataTable_EmailSmtpServer = MainQueries.SelectData(Resources.tblStandartEmailSettings_SmtpServer, Resources.tblStandartEmailSettings, Resources.tblStandartEmailSettings_Name, EmailSettings);
+            DataTable dataTable_EmailSmtpServer = MainQueries.SelectData(Properties.Resources.tblStandartEmailSettings_SmtpServer, Properties.Resources.tblStandartEmailSettings, Properties.Resources.tblStandartEmailSettings_Name, EmailSettings);
             foreach (DataRow dr in dataTable_EmailSmtpServer.Rows)
                 EmailSmtpServer = dr[0].ToString();
             
-            DataTable dataTable_EmailSmtpPort = MainQueries.SelectData(Resources.tblStandartEmailSettings_SmtpPort, Resources.tblStandartEmailSettings, Resources.tblStandartEmailSettings_Name, EmailSettings);
+            DataTable dataTable_EmailSmtpPort = MainQueries.SelectData(Properties.Resources.tblStandartEmailSettings_SmtpPort, Properties.Resources.tblStandartEmailSettings, Properties.Resources.tblStandartEmailSettings_Name, EmailSettings);
             foreach (DataRow dr in dataTable_EmailSmtpPort.Rows)
                 EmailSmtpPort = Convert.ToInt32(dr[0]);
             
-            DataTable dataTable_EmailSmtpSSL = MainQueries.SelectData(Resources.tblStandartEmailSettings_IsSSL, Resources.tblStandartEmailSettings, Resources.tblStandartEmailSettings_Name, EmailSettings);
+            DataTable dataTable_EmailSmtpSSL = MainQueries.SelectData(Properties.Resources.tblStandartEmailSettings_IsSSL, Properties.Resources.tblStandartEmailSettings, Properties.Resources.tblStandartEmailSettings_Name, EmailSettings);
             foreach (DataRow dr in dataTable_EmailSmtpSSL.Rows)
                 IsSslUsed = Convert.ToBoolean(dr[0]);
         }
@@ -360,9 +360,9 @@ namespace ReportManager.RMForms
         {
             try
             {
-                MainQueries.UpdateData(Resources.tblStandartEmailSettings, Resources.tblStandartEmailSettings_SmtpServer, EmailSmtpServer,
-                                          Resources.tblStandartEmailSettings_SmtpPort, EmailSmtpPort, Resources.tblStandartEmailSettings_IsSSL, IsSslUsed,
-                                          Resources.tblStandartEmailSettings_Name, EmailName);
+                MainQueries.UpdateData(Properties.Resources.tblStandartEmailSettings, Properties.Resources.tblStandartEmailSettings_SmtpServer, EmailSmtpServer,
+                                          Properties.Resources.tblStandartEmailSettings_SmtpPort, EmailSmtpPort, Properties.Resources.tblStandartEmailSettings_IsSSL, IsSslUsed,
+                                          Properties.Resources.tblStandartEmailSettings_Name, EmailName);
             }
             catch (Exception ex)
             {

@@ -5,6 +5,7 @@ using System.Windows.Input;
 using System.Windows.Controls;
 using ReportManager.RMClasses;
 using System.Data;
+using DataBaseWrapper = ReportManager.RMClasses.DataBaseWrapper;
 
 
 namespace ReportManager.RMForms

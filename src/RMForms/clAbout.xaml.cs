@@ -17,7 +17,7 @@ namespace ReportManager.RMForms
         {
             // Has the mailto: prefix so RunProcess opens the mail client rather than a file or
             // page.
-            get { return "mailto:" + Resources.tbEmailString; }
+            get { return "mailto:" + Properties.Resources.tbEmailString; }
         }
 
         public string LicenseAgreement
@@ -31,12 +31,12 @@ namespace ReportManager.RMForms
         public clAbout()
         {
             InitializeComponent();
-            tbLicense.Text = Resources.LicenseText;
-            tbApplicationName.Text = Resources.AppName;
+            tbLicense.Text = Properties.Resources.LicenseText;
+            tbApplicationName.Text = Properties.Resources.AppName;
             tbVersion.Text = manager.GetAppVersion();
-            tbDevelopedBy.Text = Resources.tbDevelopedByString;
-            tbEmail.Text = Resources.tbEmailString;
-            tbSite.Text = Resources.tbWebSiteString;
+            tbDevelopedBy.Text = Properties.Resources.tbDevelopedByString;
+            tbEmail.Text = Properties.Resources.tbEmailString;
+            tbSite.Text = Properties.Resources.tbWebSiteString;
             tbCopyright.Text = manager.GetAppCopyright();
         }
 
@@ -57,7 +57,7 @@ namespace ReportManager.RMForms
 
         private void tbSite_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
-            manager.RunProcess(Resources.tbWebSiteString);
+            manager.RunProcess(Properties.Resources.tbWebSiteString);
         }
     }
 }

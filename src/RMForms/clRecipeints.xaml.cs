@@ -54,7 +54,7 @@ namespace ReportManager.RMForms
                 {
                     tbRecipientDescription.IsReadOnly = false;
                     tbSelectedRecipient.IsReadOnly = false;
-                    lblNewRecipient.Content = Resources.lblNewRecipient;
+                    lblNewRecipient.Content = Properties.Resources.lblNewRecipient;
                     // Apply is turned off while a new recipient is typed and turned on again when
                     // the boxes are read-only.
                     btnApply.IsEnabled = false;
@@ -63,7 +63,7 @@ namespace ReportManager.RMForms
                 {
                     tbRecipientDescription.IsReadOnly = true;
                     tbSelectedRecipient.IsReadOnly = true;
-                    lblNewRecipient.Content = Resources.lblRecipient;
+                    lblNewRecipient.Content = Properties.Resources.lblRecipient;
                     btnApply.IsEnabled = true;
                 }
             }
