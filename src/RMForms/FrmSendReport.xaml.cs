@@ -196,15 +196,13 @@ namespace ReportManager.RMForms
                     ReportText,
                     Password);
                     this.Cursor = Cursors.AppStarting;
+                if (CustomMessageBox.Show(Properties.Resources.MsgString_MessageSuccessfullySent,
+                    Properties.Resources.FrmSendReport_Title,
+                    MessageBoxButton.OK,
+                    MessageBoxImage.Information) == MessageBoxResult.OK) Close();
             }
 
-            // The success box appears whatever the check above found, including when nothing was
-            // sent.
             this.Cursor = Cursors.AppStarting;
-            if (CustomMessageBox.Show(Properties.Resources.MsgString_MessageSuccessfullySent,
-                Properties.Resources.FrmSendReport_Title,
-                MessageBoxButton.OK,
-                MessageBoxImage.Information) == MessageBoxResult.OK) Close();
         }
 
 

@@ -87,6 +87,10 @@ namespace ReportManager.RMForms
         {
             manager.ExportTxtFile(ReportTitle, ReportText, Tags);
         }
+        private void btnPrint_Click(object sender, RoutedEventArgs e)
+        {
+            manager.Print(ReportTitle, ReportText, Tags);
+        }
         #endregion
         #region NAVIGATION CONTROLS
         /// <summary>
