@@ -1065,6 +1065,15 @@ namespace ReportManager.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to A report for this date already exists, edit it instead!.
+        /// </summary>
+        public static string Warning_ReportExists {
+            get {
+                return ResourceManager.GetString("Warning_ReportExists", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Empty fields should filled!.
         /// </summary>
         public static string Warning_SaveEmptyFields {

@@ -110,26 +110,27 @@ namespace ReportManager.RMClasses
         /// <param name="Password">Represents your email accounts password, sender password.</param>
         public void SendEmail(string SmtpServer, int SmtpPort, bool IsSSL, string From, string To, string Subject, string Body, string Password)
         {
-             MailMessage m = new MailMessage();
+             using (MailMessage m = new MailMessage())
              // The port is set after construction because this SmtpClient constructor takes only
              // the host.
-             SmtpClient sc = new SmtpClient(SmtpServer);
- 
-             m.From = new MailAddress(From);
-             // To holds a single address; Add throws on an empty or malformed address.
-             m.To.Add(To);
-             m.Subject = Subject;
-             m.Body = Body;
-             m.SubjectEncoding = Encoding.UTF8;
-             m.BodyEncoding = Encoding.UTF8;
-             sc.Port = Convert.ToInt32(SmtpPort);
-             // The sender address doubles as the login name, so the account must accept its full
-             // e-mail as user name.
-             sc.Credentials = new NetworkCredential(From, Password);
-             sc.EnableSsl = Convert.ToBoolean(IsSSL);
-             // Send blocks the caller until the server answers and throws on failure; the message
-             // is not disposed here.
-             sc.Send(m);
+             using (SmtpClient sc = new SmtpClient(SmtpServer))
+             {
+                 m.From = new MailAddress(From);
+                 // To holds a single address; Add throws on an empty or malformed address.
+                 m.To.Add(To);
+                 m.Subject = Subject;
+                 m.Body = Body;
+                 m.SubjectEncoding = Encoding.UTF8;
+                 m.BodyEncoding = Encoding.UTF8;
+                 sc.Port = Convert.ToInt32(SmtpPort);
+                 // The sender address doubles as the login name, so the account must accept its full
+                 // e-mail as user name.
+                 sc.Credentials = new NetworkCredential(From, Password);
+                 sc.EnableSsl = Convert.ToBoolean(IsSSL);
+                 // Send blocks the caller until the server answers and throws on failure; the client
+                 // and the message are disposed either way.
+                 sc.Send(m);
+             }
         }
 
         /// <summary>
@@ -174,8 +175,10 @@ namespace ReportManager.RMClasses
                 textBlock.TextWrapping = TextWrapping.Wrap;
                 textBlock.FontSize = 12;
                 textBlock.Text = pricome;
-                // The TextBlock is printed without ever being placed in a window; it is sized only
-                // by the 20 margins and wrapping.
+                // The TextBlock is never placed in a window, so it is measured and arranged on the
+                // printable area here; unlaid out, it would print as a blank page.
+                textBlock.Measure(new Size(printDialog.PrintableAreaWidth, printDialog.PrintableAreaHeight));
+                textBlock.Arrange(new Rect(textBlock.DesiredSize));
                 printDialog.PrintVisual(textBlock, "Printing");
             }
         }

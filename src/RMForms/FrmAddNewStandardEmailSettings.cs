@@ -141,7 +141,8 @@ namespace ReportManager.RMForms
                 }
                 else if (IsNewMode && CheckDataPresents(EmailName) == false)
                 {
-                    SaveStandardSettings();
+                    // A failed insert keeps new mode and the typed fields.
+                    if (!SaveStandardSettings()) return;
                     // The list is reloaded before selecting so the last item is the row just
                     // saved, as long as the table returns rows in insertion order.
                     LoadEmailSettings();
@@ -215,15 +216,17 @@ namespace ReportManager.RMForms
         /// <summary>
         /// Сохранение введенных данных.
         /// </summary>
-        private void SaveStandardSettings()
+        private bool SaveStandardSettings()
         {
             try
             {
                 MainQueries.SaveData(Properties.Resources.tblStandartEmailSettings, EmailName, EmailSmtpServer, EmailSmtpPort, IsSslUsed);
+                return true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.ToString());
+                return false;
             }
         }
         

@@ -107,15 +107,20 @@ namespace ReportManager.RMForms
             {
                 if (this.IsEditMode)
                 {
-                    this.UpdateReport(this.GetReportTitle, this.GetReportText, this.GetTags);
+                    if (!this.UpdateReport(this.GetReportTitle, this.GetReportText, this.GetTags)) return;
 
                 }
                 else 
                 {
                     if (!CheckDataPresents(this.GetReportTitle))
                     {
-                        this.SaveReport(this.GetReportTitle, this.GetReportText, this.GetTags);
+                        if (!this.SaveReport(this.GetReportTitle, this.GetReportText, this.GetTags)) return;
 
+                    }
+                    else
+                    {
+                        CustomMessageBox.Show(Properties.Resources.Warning_ReportExists, Properties.Resources.FrmNewReport_Title, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                        return;
                     }
 
                 }
@@ -144,17 +149,17 @@ namespace ReportManager.RMForms
 
         }
 
-        private void SaveReport(string ReportTitle, string ReportText, string Tags)
+        private bool SaveReport(string ReportTitle, string ReportText, string Tags)
         {
             try
             {
                 MainQueries.SaveData(Properties.Resources.tblReports , ReportTitle, ReportText, Tags, this.GetCurrentYearID);
-
+                return true;
             }
             catch (Exception x)
             {
                 MessageBox.Show(x.ToString());
-
+                return false;
             }
 
         }
@@ -215,17 +220,17 @@ namespace ReportManager.RMForms
             btnNew.Visibility = Visibility.Collapsed;
         }
 
-        private void UpdateReport(string ReportTitle, string ReportText, string Tags)
+        private bool UpdateReport(string ReportTitle, string ReportText, string Tags)
         {
             try
             {
                 MainQueries.UpdateData(Properties.Resources.tblReports, Properties.Resources.tblReports_ReportText, ReportText, Properties.Resources.tblReports_Keys, Tags, Properties.Resources.tblReports_ReportDate, ReportTitle, Properties.Resources.tblReports_Year, this.GetCurrentYearID);
-
+                return true;
             }
             catch (Exception x)
             {
                 MessageBox.Show(x.ToString());
-
+                return false;
             }
 
 

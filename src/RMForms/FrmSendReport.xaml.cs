@@ -186,15 +186,24 @@ namespace ReportManager.RMForms
                 && ReportText.Length > 0
                 && !string.IsNullOrEmpty(Password))
             {
-
-                manager.SendEmail(SmtpServer,
-                    SmtpPort,
-                    IsSSL,
-                    From,
-                    RecipientAddress,
-                    ReportTitle,
-                    ReportText,
-                    Password);
+                try
+                {
+                    manager.SendEmail(SmtpServer,
+                        SmtpPort,
+                        IsSSL,
+                        From,
+                        RecipientAddress,
+                        ReportTitle,
+                        ReportText,
+                        Password);
+                }
+                catch (Exception ex)
+                {
+                    // A refused or unreachable server is reported, and the window stays open.
+                    this.Cursor = Cursors.AppStarting;
+                    CustomMessageBox.Show(ex.Message, Properties.Resources.FrmSendReport_Title, MessageBoxButton.OK, MessageBoxImage.Error);
+                    return;
+                }
                     this.Cursor = Cursors.AppStarting;
                 if (CustomMessageBox.Show(Properties.Resources.MsgString_MessageSuccessfullySent,
                     Properties.Resources.FrmSendReport_Title,

@@ -137,7 +137,8 @@ namespace ReportManager.RMForms
             // branch.
             if (emailSet.IsFieldsEmpty) 
             {
-                SaveEmailSettings();
+                // A failed insert keeps edit mode and the typed fields.
+                if (!SaveEmailSettings()) return;
                 UpdateViewEmailSettings(false);
                 LoadEmailSettings();
                 // SelectLastRecord assumes a newly saved account appears last in the reloaded
@@ -277,7 +278,7 @@ namespace ReportManager.RMForms
             {
                 var selRecipientDescription = recipients.Description.Length > 0 ? recipients.Description : "";
                 // New recipients are never saved as the default; that is set later with Apply.
-                SaveRecipientEmail(recipients.RecipienEmail, selRecipientDescription, false);
+                if (!SaveRecipientEmail(recipients.RecipienEmail, selRecipientDescription, false)) return;
 
                 UpdateViewRecipients(false);
                 LoadRecipients();
@@ -390,9 +391,9 @@ namespace ReportManager.RMForms
         /// <param name="e">event argumets</param>
         private void btnExportEmailSet_Click(object sender, RoutedEventArgs e)
         {
-            // HistorySelectedReportData is dereferenced without a null check, so this needs a
-            // selected date. The file name takes the form "date.year".
-            if (HistorySelectedReportData.ReportDate.Length > 0
+            // Nothing is exported without a selected date. The file name takes the form
+            // "date.year".
+            if (HistorySelectedReportData != null && HistorySelectedReportData.ReportDate.Length > 0
                 && history.SelectedYear > 0)
                 manager.ExportTxtFile(HistorySelectedReportData.ReportDate + "." + history.SelectedYear,
                        history.ReportText, history.ReportTags);
@@ -408,7 +409,7 @@ namespace ReportManager.RMForms
         {
             // Mailing requires a selected date, a year above zero and non-empty text. The dialog
             // is owned by this window so it stays centred over it.
-            if (HistorySelectedReportData.ReportDate.Length > 0 && history.SelectedYear > 0 && history.ReportText.Length > 0)
+            if (HistorySelectedReportData != null && HistorySelectedReportData.ReportDate.Length > 0 && history.SelectedYear > 0 && history.ReportText.Length > 0)
             {
                 var sendDialogWindow = new FrmSendReport
                 {
@@ -460,11 +461,11 @@ namespace ReportManager.RMForms
         {
             // Topmost is cleared so the print dialog is not hidden behind this window.
             this.Topmost = false;
-            // The title is built before the checks below, so it dereferences the selected date
-            // even when the checks then fail.
-            var reportTitle = HistorySelectedReportData.ReportDate + " : " + history.SelectedYear;
+            // The title is built before the checks below, so with no selected date it starts
+            // empty and the checks then show the warning.
+            var reportTitle = HistorySelectedReportData?.ReportDate + " : " + history.SelectedYear;
             var reportTags = history.ReportTags.Length > 0 ? history.ReportTags : "";
-            if (history.SelectedYear > 0 && history.lstDate.SelectedItem.ToString().Length > 0 && history.ReportText.Length > 0)
+            if (history.SelectedYear > 0 && HistorySelectedReportData != null && history.ReportText.Length > 0)
                 manager.Print(reportTitle, history.ReportText, reportTags); 
             else CustomMessageBox.Show(Properties.Resources.Warning_SelectReportToPrint, Properties.Resources.btnPrint, MessageBoxButton.OK, MessageBoxImage.Exclamation);
         }
@@ -541,11 +542,13 @@ namespace ReportManager.RMForms
                 tabEmailSettings.IsEnabled = true;
                 tabHistory.IsEnabled = true;
                 tabRecipients.IsEnabled = true;
-                // Leaving edit mode re-runs both tab Loaded handlers to reload their lists. Each
-                // call adds the list and button handlers again, so one click can then trigger a
-                // handler several times.
-                Tab_EmailSettings_Loaded(null, null);
-                Tab_Recipients_Loaded(null, null);
+                // Leaving edit mode reloads both tabs' lists as their Loaded handlers do, without
+                // adding the list and button handlers a second time.
+                UpdateViewEmailSettings(false);
+                LoadEmailSettings();
+                LoadStandartEmailSettings();
+                UpdateViewRecipients(false);
+                LoadRecipients();
             }
         }       
 
@@ -627,15 +630,17 @@ namespace ReportManager.RMForms
         /// <param name="email">Recipient email</param>
         /// <param name="description">Description</param>
         /// <param name="IsSelected">IsSelected email setings</param>
-        private void SaveRecipientEmail(string email, string description, bool IsSelected)
+        private bool SaveRecipientEmail(string email, string description, bool IsSelected)
         {
             try
             {
                 MainQueries.SaveData(Properties.Resources.tblRecipients, email, description, IsSelected);
+                return true;
             }
             catch (Exception e)
             {
                 MessageBox.Show(e.ToString());
+                return false;
             }
         }
 
@@ -854,7 +859,7 @@ namespace ReportManager.RMForms
         /// <summary>
         /// Save Email Settings
         /// </summary>
-        private void SaveEmailSettings()
+        private bool SaveEmailSettings()
         {
             try
             {
@@ -866,10 +871,12 @@ namespace ReportManager.RMForms
                     emailSet.SmtpPort,
                     emailSet.IsSslUsed,
                     false);
+                return true;
             }
             catch (Exception e)
             {
                 MessageBox.Show(e.ToString());
+                return false;
             }
         }
 

@@ -84,13 +84,15 @@ namespace ReportManager.RMForms
         }
 
         /// <summary>
-        /// The smpt port property
+        /// The smpt port property; a port that is empty or not an integer reads as 0, which the
+        /// fields check rejects.
         /// </summary>
         public int SmtpPort
         {
             get
             {
-                return Convert.ToInt32(tbSmtpPort.Text);
+                int port;
+                return int.TryParse(tbSmtpPort.Text, out port) ? port : 0;
             }
 
             set
@@ -139,7 +141,7 @@ namespace ReportManager.RMForms
                 if (value != null)
                 {
                     lstEmailServers.SelectedItem = value;
-                    EmailName = lstEmailServers.SelectedItem.ToString();
+                    EmailName = SelectedEmailServerName;
                 }
             }
         }
