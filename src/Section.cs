@@ -38,14 +38,14 @@ namespace ReportManager
             Match match = SectHeaderRegex.Match(data);
             if (!match.Success || 3 > match.Groups.Count)
             {
-                // With no <h2> header this returns an empty string, not the input HTML.
-                return string.Empty;
+                // With no <h2> header the input HTML is returned unchanged.
+                return data;
             }
-            // The header text is rebuilt and used as the pattern, and the replacement count of 1
-            // changes only its first occurrence. For example, <h2 id="a"> becomes <h2 id="a"
-            // class="break">.
-            Regex regexReplace = new Regex(match.Groups[1].Value + match.Value + match.Groups[3].Value, RegexOptions.IgnoreCase);
-            data = regexReplace.Replace(data, match.Groups[1].Value + match.Value + " class=\"break\"" + match.Groups[3].Value, 1);
+            // The header text is rebuilt, escaped, and used as the pattern, and the replacement
+            // count of 1 changes only its first occurrence. For example, <h2 id="a"> becomes
+            // <h2 id="a" class="break">.
+            Regex regexReplace = new Regex(Regex.Escape(match.Groups[1].Value + match.Value + match.Groups[3].Value), RegexOptions.IgnoreCase);
+            data = regexReplace.Replace(data, (match.Groups[1].Value + match.Value + " class=\"break\"" + match.Groups[3].Value).Replace("$", "$$"), 1);
             return data;
         }
         #endregion Static Methods
@@ -137,13 +137,13 @@ namespace ReportManager
                     }
                     // The first row only defines the columns and is not added as data. Later rows
                     // fill cells by position, and Rows.Add throws if a row has more cells than
-                    // there are columns. Empty header texts get default names such as Column1 and
-                    // Column2.
+                    // there are columns. Empty or repeated header texts get default names such as
+                    // Column1 and Column2; the caption keeps the text.
                     if (0 == dataTable.Columns.Count)//generate columns, if required
                     {
                         for (int index = 0; index < rowArray.Length; index++)
                         {
-                            DataColumn column = dataTable.Columns.Add(rowArray[index]);
+                            DataColumn column = dataTable.Columns.Contains(rowArray[index]) ? dataTable.Columns.Add() : dataTable.Columns.Add(rowArray[index]);
                             column.Caption = rowArray[index];
                         }
                         return dataTable;

@@ -114,8 +114,8 @@ namespace ReportManager
         {
             if (string.IsNullOrEmpty(absolutePath))
                 return;
-            //Insert base href
-            InternalReport = InternalReport.Insert(InternalReport.ToString().IndexOf("<style>"), absolutePath);
+            //Insert base href before the style tag, or at the start when there is none
+            InternalReport = InternalReport.Insert(Math.Max(0, InternalReport.ToString().IndexOf("<style>")), absolutePath);
             ShiftIndexes(0, absolutePath.Length);
         }
 
@@ -227,8 +227,9 @@ namespace ReportManager
 
             // The item keeps its length but is moved to sit right after the previous section; it
             // does not change the report text itself.
+            int length = item.iLength;
             item.iStart = index == 0 ? this[0].iStart : this[index - 1].iEnd;
-            item.iEnd = item.iStart + item.iLength;
+            item.iEnd = item.iStart + length;
             InternalList.Insert(index, item);
             this.ShiftIndexes(index + 1, item.iLength);
         }

@@ -92,8 +92,8 @@ namespace ReportManager
                     if (childElement["LogoImage"] != null)
                     {//Image should be written as base-64 string
                         var Arry = Convert.FromBase64String(childElement["LogoImage"].InnerText);
-                        using (var stream = new MemoryStream(Arry))
-                            _LogoSectBlock.LogoImage = new System.Drawing.Bitmap(stream);
+                        // The bitmap keeps reading its stream, so the stream is left open.
+                        _LogoSectBlock.LogoImage = new System.Drawing.Bitmap(new MemoryStream(Arry));
 
                         // A loaded image first sets the size to its own pixel size; restriction
                         // tags read below may then override it.

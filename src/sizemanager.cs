@@ -555,6 +555,8 @@ namespace ReportManager
         private static void rpt_SortingPrintProgress(object sender, PrintProgressEventArgs e)
         {
             XtraReport rpt = sender as XtraReport;
+            // The event fires for every page, so the print is recorded for the first one only.
+            rpt.PrintProgress -= rpt_SortingPrintProgress;
             rpt.ClosePreview();
             PrintModification();
         }
@@ -576,9 +578,12 @@ namespace ReportManager
             rpt.ScriptReferences = new string[] { Application.StartupPath + "\\ReportManager.dll" };
             // Once printing starts from the preview, the preview is closed and billPrint is called
             // with the module and bill ids. This is presumably how the caller records that the
-            // bill was printed.
+            // bill was printed. The event fires for every page, so only the first one counts.
+            bool printed = false;
             rpt.PrintProgress += (object sender, PrintProgressEventArgs e) =>
             {
+                if (printed) return;
+                printed = true;
                 string moduleId = moduleID;
                 string billId = billID;
                 Action<string, string> billP = billPrint;
@@ -792,11 +797,13 @@ namespace ReportManager
         {
             try
             {
-                PdfViewer pv = new PdfViewer();
-                pv.LoadDocument(rptFileStream);
-                PrinterSettings ps = new PrinterSettings();
-                ps.PrinterName = printerName;
-                pv.Print(ps);
+                using (PdfViewer pv = new PdfViewer())
+                {
+                    pv.LoadDocument(rptFileStream);
+                    PrinterSettings ps = new PrinterSettings();
+                    ps.PrinterName = printerName;
+                    pv.Print(ps);
+                }
             }
             catch (Exception ex)
             {
@@ -812,9 +819,11 @@ namespace ReportManager
         {
             try
             {
-                PdfViewer pv = new PdfViewer();
-                pv.LoadDocument(rptFileStream);
-                pv.Print();
+                using (PdfViewer pv = new PdfViewer())
+                {
+                    pv.LoadDocument(rptFileStream);
+                    pv.Print();
+                }
             }
             catch (Exception ex)
             {

@@ -85,9 +85,12 @@ namespace ReportManager.Tests
             Assert.Equal(2, tables[1].Columns.Count);
             Assert.Equal(new object[] { "x", "y" }, tables[1].Rows[0].ItemArray);
             Assert.Null(Section.ExtractTable(""));
+            DataTable repeated = Section.ExtractTable("<table><tr><td>Qty</td><td>Qty</td></tr><tr><td>1</td><td>2</td></tr></table>")[0];
+            Assert.Equal(new[] { "Qty", "Qty" }, repeated.Columns.Cast<DataColumn>().Select(c => c.Caption));
+            Assert.Equal(new object[] { "1", "2" }, repeated.Rows[0].ItemArray);
 
             Assert.Equal(html.Replace("<h2 id=\"a\">", "<h2 id=\"a\" class=\"break\">"), Section.InsertPageBreak(html));
-            Assert.Equal("", Section.InsertPageBreak("<p>none</p>"));
+            Assert.Equal("<p>none</p>", Section.InsertPageBreak("<p>none</p>"));
         }
     }
 }

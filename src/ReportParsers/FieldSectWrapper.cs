@@ -46,13 +46,13 @@ namespace ReportManager.ReportParsers
 
         /// <summary>
         /// Only the first table is read; each row must hold exactly two items, name then info. Rows
-        /// of any other width are skipped.
+        /// of any other width are skipped, and no table gives an empty wrapper.
         /// </summary>
         public FieldSectWrapper(string title, DataTable[] fieldsDt)
             : this()
         {
             Title = title;
-            if (fieldsDt == null || fieldsDt[0] == null)
+            if (fieldsDt == null || fieldsDt.Length == 0 || fieldsDt[0] == null)
                 return;
 
             for (int irow = 0; irow < fieldsDt[0].Rows.Count; irow++)

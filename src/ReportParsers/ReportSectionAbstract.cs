@@ -57,7 +57,7 @@ namespace ReportManager.ReportParsers
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (Name ?? string.Empty).GetHashCode() ^ IsSelected.GetHashCode();
         }
         /// <summary>
         /// Combo controls show the Name.
@@ -264,7 +264,7 @@ namespace ReportManager.ReportParsers
                 // A null value leaves the selection unchanged. Otherwise every list item is
                 // cleared before value is marked.
                 if (null == value) { return; }
-                foreach (ComboItem val in m_ComboValuesList)
+                foreach (ComboItem val in ComboValuesList)
                 { val.IsSelected = false; }
                 value.IsSelected = true;
             }
@@ -297,7 +297,7 @@ namespace ReportManager.ReportParsers
         #region Public /////////////////////////////////////////////////////////////////////////////
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (Name ?? string.Empty).GetHashCode() ^ (Info ?? string.Empty).GetHashCode() ^ Type.GetHashCode();
         }
 
         public override bool Equals(object obj)

@@ -76,7 +76,8 @@ namespace ReportManager.ReportParsers
         #region Public /////////////////////////////////////////////////////////////////////////////
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Built from values that Equals compares, so equal containers hash alike.
+            return this.FieldSectWrapper.Count ^ this.LogoSectWrapper.LogoWidth;
         }//end - GetHashCode
 
         public override bool Equals(object obj)

@@ -47,7 +47,8 @@ namespace ReportManager.ReportModel.ReportModel
         public double? ComparedPromoPressure { get; set; }
         /// <summary>
         /// Change of the total against the compared period, as a fraction: 120 against 100 gives
-        /// 0.2. It returns 0 when there is no comparison, and a null compared total divides by 1.
+        /// 0.2. It returns 0 when there is no comparison or the compared total is 0, and a null
+        /// compared total divides by 1.
         /// </summary>
         public double? ComparedTotalVarPerc
         {
@@ -55,7 +56,7 @@ namespace ReportManager.ReportModel.ReportModel
             {
                 try
                 {
-                    return HasCompared == true ? (TotalGrouped.GetValueOrDefault() - ComparedTotalGrouped.GetValueOrDefault()) / (ComparedTotalGrouped ?? 1) : 0;
+                    return HasCompared == true && ComparedTotalGrouped != 0 ? (TotalGrouped.GetValueOrDefault() - ComparedTotalGrouped.GetValueOrDefault()) / (ComparedTotalGrouped ?? 1) : 0;
                 }
                 catch (Exception)
                 {

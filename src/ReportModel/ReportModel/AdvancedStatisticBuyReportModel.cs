@@ -41,8 +41,7 @@ namespace ReportManager.ReportModel.ReportModel
         /// <summary>
         /// This is a fraction, not a percentage. For example, 80 against 100 gives -0.2. A null
         /// compared total counts as 0 in the subtraction and 1 as the divisor, giving TotalGrouped
-        /// itself. A compared total of exactly 0 gives Infinity or NaN, because double division
-        /// does not throw.
+        /// itself. A compared total of exactly 0 gives 0, as no comparison does.
         /// </summary>
         public double? ComparedTotalVarPerc
         {
@@ -50,7 +49,7 @@ namespace ReportManager.ReportModel.ReportModel
             {
                 try
                 {
-                    return HasCompared ? (TotalGrouped.GetValueOrDefault() - ComparedTotalGrouped.GetValueOrDefault()) / (ComparedTotalGrouped.GetValueOrDefault(1)) : 0;
+                    return HasCompared && ComparedTotalGrouped != 0 ? (TotalGrouped.GetValueOrDefault() - ComparedTotalGrouped.GetValueOrDefault()) / (ComparedTotalGrouped.GetValueOrDefault(1)) : 0;
                 }
                 catch (Exception)
                 {

@@ -37,7 +37,7 @@ namespace ReportManager.ReportModel.ReportModel
             this.Description = line.Description;
             this.QuantityRead = read;
             this.QuantityDocument = document;
-            this.Difference = line.Quantity;
+            this.Difference = document - read;
         }
 
         /// <summary>

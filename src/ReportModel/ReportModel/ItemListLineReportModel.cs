@@ -64,8 +64,8 @@ namespace ReportManager.ReportModel.ReportModel
 
             // From here on Item is read directly, so the line must carry an Item.
             this.Ingredients1 = itemListLineModel.Item.Ingredients1;
-            this.Ingredients2 = itemListLineModel.Item.Ingredients1;
-            this.Ingredients3 = itemListLineModel.Item.Ingredients1;
+            this.Ingredients2 = itemListLineModel.Item.Ingredients2;
+            this.Ingredients3 = itemListLineModel.Item.Ingredients3;
             this.CategoryItem = itemListLineModel.Item.CategoryItem;
             this.CaliberItem = itemListLineModel.Item.CaliberItem;
             this.OriginItem = itemListLineModel.Item.OriginItem;
@@ -74,17 +74,17 @@ namespace ReportManager.ReportModel.ReportModel
             this.PxC = $"{itemListLineModel.Item.PxC}";
             // A promo price above zero takes precedence over the list price. Per-kilo and
             // per-litre prices are rounded to two decimals, e.g. 3.00 over a weight of 1.5 gives
-            // "2.00".
+            // "2.00"; an item with no weight or volume gets "0.00" there.
             if (itemListLineModel.PricePromo != null && itemListLineModel.PricePromo > 0)
             {
-                this.Price_KG = Math.Round(itemListLineModel.PricePromo == null ? 0 : itemListLineModel.PricePromo.Value / (itemListLineModel.Item.Weight), 2).ToString("0.00") ?? "";
-                this.Price_L = Math.Round(itemListLineModel.PricePromo == null ? 0 : itemListLineModel.PricePromo.Value / (itemListLineModel.Item.Volume), 2).ToString("0.00") ?? "";
+                this.Price_KG = Math.Round(itemListLineModel.PricePromo == null || itemListLineModel.Item.Weight == 0 ? 0 : itemListLineModel.PricePromo.Value / (itemListLineModel.Item.Weight), 2).ToString("0.00") ?? "";
+                this.Price_L = Math.Round(itemListLineModel.PricePromo == null || itemListLineModel.Item.Volume == 0 ? 0 : itemListLineModel.PricePromo.Value / (itemListLineModel.Item.Volume), 2).ToString("0.00") ?? "";
 
             }
             else
             {
-                this.Price_KG = Math.Round(itemListLineModel.Price == null ? 0 : itemListLineModel.Price.Value / (itemListLineModel.Item.Weight), 2).ToString("0.00") ?? "";
-                this.Price_L = Math.Round(itemListLineModel.Price == null ? 0 : itemListLineModel.Price.Value / (itemListLineModel.Item.Volume), 2).ToString("0.00") ?? "";
+                this.Price_KG = Math.Round(itemListLineModel.Price == null || itemListLineModel.Item.Weight == 0 ? 0 : itemListLineModel.Price.Value / (itemListLineModel.Item.Weight), 2).ToString("0.00") ?? "";
+                this.Price_L = Math.Round(itemListLineModel.Price == null || itemListLineModel.Item.Volume == 0 ? 0 : itemListLineModel.Price.Value / (itemListLineModel.Item.Volume), 2).ToString("0.00") ?? "";
 
             }
         }

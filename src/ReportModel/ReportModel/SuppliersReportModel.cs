@@ -47,6 +47,8 @@ namespace ReportManager.ReportModel.ReportModel
             this.WebSite = supplierModel.WebSite;
             this.Bank = supplierModel.Bank;
             this.Rebilling = supplierModel.Rebilling;
+            this.RebillingNo = supplierModel.RebillingNo;
+            this.RebillingFor = supplierModel.RebillingFor;
             this.LeadTime = supplierModel.LeadTime.ToString();
         }
     }
