@@ -25,7 +25,7 @@ namespace ReportManager.Tests
                 MainQueries.SaveData(Resources.tblReports, "02 - May", "text", "tags", yearId);
 
                 Assert.Equal(new[] { "2000", DateTime.Now.ToString("yyyy") }, TempDatabase.Column(MainQueries.LoadData(Resources.tblYears_colYear, Resources.tblYears)));
-                DataTable dt = MainQueries.LoadData_Teat(Resources.tblReports, Resources.tblReports_Year, yearId);
+                DataTable dt = MainQueries.LoadRecords(Resources.tblReports, Resources.tblReports_Year, yearId);
                 DataRow dr = Assert.Single(dt.Rows.Cast<DataRow>());
                 // FrmSettings.LoadDate builds clHistory.ReportData(id, date, text, tags, year) from these.
                 Assert.Equal(new object[] { 2, "02 - May", "text", "tags", yearId },

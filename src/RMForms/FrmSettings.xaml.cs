@@ -995,7 +995,7 @@ namespace ReportManager.RMForms
         private void LoadDate(string selectedYear)
         {
             var itemsList = new List<clHistory.ReportData>();
-            DataTable dt = MainQueries.LoadData_Teat(Properties.Resources.tblReports, Properties.Resources.tblReports_Year, GetYearID(selectedYear));
+            DataTable dt = MainQueries.LoadRecords(Properties.Resources.tblReports, Properties.Resources.tblReports_Year, GetYearID(selectedYear));
             foreach (DataRow dr in dt.Rows)
                 for (int i = 0; i < dt.Columns.Count; i += 5) itemsList.Add(new clHistory.ReportData(Convert.ToInt32(dr[0]), dr[1].ToString(), dr[2].ToString(), dr[3].ToString(), Convert.ToInt32(dr[4])));
             // The list is set as ItemsSource rather than added item by item. Items.Clear cannot be

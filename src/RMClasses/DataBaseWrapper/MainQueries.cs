@@ -87,11 +87,8 @@ namespace ReportManager.RMClasses.DataBaseWrapper
         public static DataTable SelectData(string column1, string table, string column2, string value1, String column3, int value2)
         {
 
-            DataTable value = new DataTable();
             string sqlstr = string.Format("SELECT {0} FROM {1} WHERE {2} = '{3}' AND {4} = '{5}' ", column1, table, column2, ConvertText(value1), column3, value2);
-            value = Connection.ExecuteQuery(sqlstr);
-
-            return value;
+            return Connection.ExecuteQuery(sqlstr);
 
         }
 
@@ -99,52 +96,37 @@ namespace ReportManager.RMClasses.DataBaseWrapper
         public static DataTable SelectData(string column1, string table, string column2, string value1)
         {
 
-            DataTable value = new DataTable();
             string sqlstr = string.Format("SELECT {0} FROM {1} WHERE {2} = '{3}' ", column1, table, column2, ConvertText(value1));
-            value = Connection.ExecuteQuery(sqlstr);
-
-            return value;
+            return Connection.ExecuteQuery(sqlstr);
         }
 
         //Выборка id из таблицы
         public static DataTable GetID(string table, string column, string value)
         {
-            DataTable select = new DataTable();
             string queryString = string.Format("SELECT Id FROM {0} WHERE {1}='{2}' ", table, column, ConvertText(value));
-            select = Connection.ExecuteQuery(queryString);
-
-            return select;
+            return Connection.ExecuteQuery(queryString);
         }
 
         //выборка данных из выбранного столбца
         public static DataTable LoadData(string columnName1, string tableName, string columnName2, int value)
         {
-            DataTable valueOfField = new DataTable();
             string sqlstr = string.Format("SELECT {0} FROM {1} WHERE {2} = '{3}'", columnName1, tableName, columnName2, value);
-            valueOfField = Connection.ExecuteQuery(sqlstr);
-
-            return valueOfField;
+            return Connection.ExecuteQuery(sqlstr);
         }
 
         //выборка данных из выбранного столбца
         public static DataTable LoadData(string columnName1, string tableName, string columnName2, bool value)
         {
-            DataTable valueOfField = new DataTable();
             string sqlstr = string.Format("SELECT {0} FROM {1} WHERE {2} = '{3}'", columnName1, tableName, columnName2, value);
-            valueOfField = Connection.ExecuteQuery(sqlstr);
-
-            return valueOfField;
+            return Connection.ExecuteQuery(sqlstr);
         }
 
         //выборка данных из выбранного столбца
         public static DataTable LoadData(string columnName1, string tableName)
         {
             
-            DataTable valueOfField = new DataTable();
             string sqlstr = string.Format("SELECT {0} FROM {1}", columnName1, tableName);
-            valueOfField = Connection.ExecuteQuery(sqlstr);
-
-            return valueOfField;
+            return Connection.ExecuteQuery(sqlstr);
         }
 
         //Удаление записи из таблицы
@@ -158,11 +140,8 @@ namespace ReportManager.RMClasses.DataBaseWrapper
         //Выполняет поиск по заголовку или содержанию отчетов
         public static DataTable SearchData(string column, string table, string column1, string value1, string column2, string value2, string column3, string value3, string column4, int value4)
         {
-            DataTable value = new DataTable();
             string sqlstr = string.Format("SELECT {0} FROM {1} WHERE ({2} LIKE '{3}%' OR {4} LIKE '%{5}%' OR {6} LIKE '%{7}%') AND {8} = {9}", column, table, column1, ConvertText(value1),  column2, ConvertText(value2), column3, ConvertText(value3), column4, value4);
-            value = Connection.ExecuteQuery(sqlstr);
-
-            return value;
+            return Connection.ExecuteQuery(sqlstr);
 
         }
 
@@ -175,23 +154,17 @@ namespace ReportManager.RMClasses.DataBaseWrapper
         //Выборка MAX(id) из таблицы
         public static DataTable GetMaxID(string column, string table)
         {
-            DataTable select = new DataTable();
             string queryString = string.Format("SELECT MAX({0})AS LargestValue FROM {1}",column, table);
-            select = Connection.ExecuteQuery(queryString);
-
-            return select;
+            return Connection.ExecuteQuery(queryString);
         }
 
       
 
-        public static DataTable LoadData_Teat(string tableName, string columnName, int value)
+        public static DataTable LoadRecords(string tableName, string columnName, int value)
         {
 
-            DataTable valueOfField = new DataTable();
             string sqlstr = string.Format("SELECT * FROM {0} WHERE {1} = '{2}'", tableName,  columnName, value);
-            valueOfField = Connection.ExecuteQuery(sqlstr);
-
-            return valueOfField;
+            return Connection.ExecuteQuery(sqlstr);
         }
     }
 }
