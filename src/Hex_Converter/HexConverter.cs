@@ -7,34 +7,34 @@ namespace Hex_Converter
     {
         public string PasswordDecription(ref string Data)
         {
-            string one= "";
-            string two = "";
+            string character= "";
+            string decoded = "";
           
 
             while (Data.Length >0)
             { 
                 
-                one =Convert.ToChar( Convert.ToUInt32(Data.Substring(0, 2), 16) ).ToString();
-                two = two +  one;
+                character =Convert.ToChar( Convert.ToUInt32(Data.Substring(0, 2), 16) ).ToString();
+                decoded = decoded +  character;
                 Data = Data.Substring(2, Data.Length - 2);
                 
             }
-            return two;
+            return decoded;
         }
          public string PasswordEncription(ref string Data)
         {
-            string one;
-            string two = "";
+            string hex;
+            string encoded = "";
            
 
             while (Data.Length > 0)
             {
-                one = Conversion.Hex(Strings.Asc(Data.Substring(0,1).ToString()));
+                hex = Conversion.Hex(Strings.Asc(Data.Substring(0,1)));
                 Data = Data.Substring(1, Data.Length - 1);
 
-                two = two + one;
+                encoded = encoded + hex;
             }
-            return two; 
+            return encoded; 
             
         }
     }

@@ -122,11 +122,11 @@ namespace ReportManager.RMClasses
                  m.Body = Body;
                  m.SubjectEncoding = Encoding.UTF8;
                  m.BodyEncoding = Encoding.UTF8;
-                 sc.Port = Convert.ToInt32(SmtpPort);
+                 sc.Port = SmtpPort;
                  // The sender address doubles as the login name, so the account must accept its full
                  // e-mail as user name.
                  sc.Credentials = new NetworkCredential(From, Password);
-                 sc.EnableSsl = Convert.ToBoolean(IsSSL);
+                 sc.EnableSsl = IsSSL;
                  // Send blocks the caller until the server answers and throws on failure; the client
                  // and the message are disposed either way.
                  sc.Send(m);
@@ -165,7 +165,7 @@ namespace ReportManager.RMClasses
         /// <param name="bottomText">bottom text.</param>
         public void Print(string headerText, string bodyText, string bottomText)
         {
-            string pricome =headerText + "\n\n" +bodyText + "\n\n" + bottomText + "\n\n-------------------------------------------------\n" + Properties.Resources.Msg_PrintedWithRM + " v: " + GetAppVersion() + "\n" + GetAppCopyright();
+            string printText =headerText + "\n\n" +bodyText + "\n\n" + bottomText + "\n\n-------------------------------------------------\n" + Properties.Resources.Msg_PrintedWithRM + " v: " + GetAppVersion() + "\n" + GetAppCopyright();
             PrintDialog printDialog = new PrintDialog();
             if (printDialog.ShowDialog() == true)
             {
@@ -174,7 +174,7 @@ namespace ReportManager.RMClasses
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.TextWrapping = TextWrapping.Wrap;
                 textBlock.FontSize = 12;
-                textBlock.Text = pricome;
+                textBlock.Text = printText;
                 // The TextBlock is never placed in a window, so it is measured and arranged on the
                 // printable area here; unlaid out, it would print as a blank page.
                 textBlock.Measure(new Size(printDialog.PrintableAreaWidth, printDialog.PrintableAreaHeight));
