@@ -318,7 +318,7 @@ namespace ReportManager.RMForms
             history.lstYear.MouseLeftButtonUp += ReadSelectedYear;
             history.lstDate.MouseLeftButtonUp += ReadSelectedDate;
             history.tbSearch.TextChanged += SearchData;
-            history.tbSearch.KeyUp += SearchData_2;
+            history.tbSearch.KeyUp += SearchDataOnReturn;
         }
 
         /// <summary>
@@ -326,7 +326,7 @@ namespace ReportManager.RMForms
         /// </summary>
         /// <param name="sender">sender object</param>
         /// <param name="e">event argumets</param>
-        private void SearchData_2(object sender, KeyEventArgs e)
+        private void SearchDataOnReturn(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Return && history.SearchItem.Length > 0)
             {
@@ -342,7 +342,7 @@ namespace ReportManager.RMForms
         private void SearchData(object sender, System.Windows.Controls.TextChangedEventArgs e)
         {
             // Typing searches automatically only after more than three characters. Shorter text is
-            // searched with Return in SearchData_2.
+            // searched with Return in SearchDataOnReturn.
             if (history.SearchItem.Length > 3)
             {
                 SearchRecord(history.SearchItem);
@@ -389,7 +389,7 @@ namespace ReportManager.RMForms
         /// </summary>
         /// <param name="sender">sender object</param>
         /// <param name="e">event argumets</param>
-        private void btnExportEmailSet_Click(object sender, RoutedEventArgs e)
+        private void btnExportHistorySet_Click(object sender, RoutedEventArgs e)
         {
             // Nothing is exported without a selected date. The file name takes the form
             // "date.year".
@@ -405,7 +405,7 @@ namespace ReportManager.RMForms
         /// </summary>
         /// <param name="sender">sender object</param>
         /// <param name="e">event argumets</param>
-        private void btnSendEmailSet_Click(object sender, RoutedEventArgs e)
+        private void btnSendHistorySet_Click(object sender, RoutedEventArgs e)
         {
             // Mailing requires a selected date, a year above zero and non-empty text. The dialog
             // is owned by this window so it stays centred over it.
@@ -427,7 +427,7 @@ namespace ReportManager.RMForms
         /// </summary>
         /// <param name="sender">sender object</param>
         /// <param name="e">event argumets</param>
-        private void btnImportEmailSet_Click(object sender, RoutedEventArgs e)
+        private void btnImportHistorySet_Click(object sender, RoutedEventArgs e)
         {
             var dlg = new OpenFileDialog();
             dlg.RestoreDirectory = true;
@@ -579,7 +579,7 @@ namespace ReportManager.RMForms
             recipients.LoadData();
             // If no recipient is flagged as default, null is selected and ReadRecipientData then
             // queries with null.
-            recipients.SelectedEmail = GerDefaultRecipientEmail();
+            recipients.SelectedEmail = GetDefaultRecipientEmail();
             ReadRecipientData(recipients.SelectedEmail);
         }
 
@@ -587,7 +587,7 @@ namespace ReportManager.RMForms
         /// Get Default Email of recipient
         /// </summary>
         /// <returns>Default Recipient Email(or Email Account Owner)</returns>
-        private string GerDefaultRecipientEmail()
+        private string GetDefaultRecipientEmail()
         {
             string defaultRecipient = null;
 
@@ -749,9 +749,6 @@ namespace ReportManager.RMForms
         private void LoadEmailSettings()
         {
             var serversList = new List<string>();
-            // The list is freshly created, so clearing it has no effect; the control's items are
-            // what need clearing before reload.
-            serversList.Clear();
             emailSet.ClearValues();
             emailSet.lstEmailServers.Items.Clear();
 
@@ -768,7 +765,7 @@ namespace ReportManager.RMForms
             emailSet.LoadDataServers();
             // If no account is flagged as default, null is selected and every read below finds no
             // rows.
-            emailSet.SelectedEmailServerName = GerDefaultEmailSettings();
+            emailSet.SelectedEmailServerName = GetDefaultEmailSettings();
             ReadEmailSettingsData(emailSet.SelectedEmailServerName);
         }
 
@@ -782,35 +779,35 @@ namespace ReportManager.RMForms
             // The other fields keep whatever ClearValues left because no rows come back.
             emailSet.EmailName = selectedEmailServerName;
 
-            DataTable values = MainQueries.SelectData(Properties.Resources.tblEmailSettings_Email, Properties.Resources.tblEmailSettings, Properties.Resources.tblEmailSettings_EmailName, selectedEmailServerName);
-            foreach (DataRow dr in values.Rows)
+            DataTable dtEmail = MainQueries.SelectData(Properties.Resources.tblEmailSettings_Email, Properties.Resources.tblEmailSettings, Properties.Resources.tblEmailSettings_EmailName, selectedEmailServerName);
+            foreach (DataRow dr in dtEmail.Rows)
             {
                 emailSet.EmailAddress = dr[0].ToString();
             }
 
-            DataTable readValues = MainQueries.SelectData(Properties.Resources.tblEmailSettings_Password, Properties.Resources.tblEmailSettings, Properties.Resources.tblEmailSettings_EmailName, selectedEmailServerName);
-            foreach (DataRow dr in readValues.Rows)
+            DataTable dtPassword = MainQueries.SelectData(Properties.Resources.tblEmailSettings_Password, Properties.Resources.tblEmailSettings, Properties.Resources.tblEmailSettings_EmailName, selectedEmailServerName);
+            foreach (DataRow dr in dtPassword.Rows)
             {
                 // Passwords are stored encrypted by manager.EncyptPassword in SaveEmailSettings
                 // and are decrypted here for display. Both calls must use the same scheme.
                 emailSet.Password = manager.DecriptPassword(dr[0].ToString());
             }
 
-            DataTable readValues2 = MainQueries.SelectData(Properties.Resources.tblEmailSettings_SmtpServer, Properties.Resources.tblEmailSettings, Properties.Resources.tblEmailSettings_EmailName, selectedEmailServerName);
-            foreach (DataRow dr in readValues2.Rows)
+            DataTable dtServer = MainQueries.SelectData(Properties.Resources.tblEmailSettings_SmtpServer, Properties.Resources.tblEmailSettings, Properties.Resources.tblEmailSettings_EmailName, selectedEmailServerName);
+            foreach (DataRow dr in dtServer.Rows)
             {
                 emailSet.SmtpServer = dr[0].ToString();
             }
 
-            DataTable readValues3 = MainQueries.SelectData(Properties.Resources.tblEmailSettings_SmtpPort, Properties.Resources.tblEmailSettings, Properties.Resources.tblEmailSettings_EmailName, selectedEmailServerName);
-            foreach (DataRow dr in readValues3.Rows)
+            DataTable dtPort = MainQueries.SelectData(Properties.Resources.tblEmailSettings_SmtpPort, Properties.Resources.tblEmailSettings, Properties.Resources.tblEmailSettings_EmailName, selectedEmailServerName);
+            foreach (DataRow dr in dtPort.Rows)
             {
                 // Convert.ToInt32 throws on a non-numeric stored port. A DBNull value also throws.
                 emailSet.SmtpPort = Convert.ToInt32(dr[0]);
             }
 
-            DataTable readValues4 = MainQueries.SelectData(Properties.Resources.tblEmailSettings_IsSSL, Properties.Resources.tblEmailSettings, Properties.Resources.tblEmailSettings_EmailName, selectedEmailServerName);
-            foreach (DataRow dr in readValues4.Rows)
+            DataTable dtSSL = MainQueries.SelectData(Properties.Resources.tblEmailSettings_IsSSL, Properties.Resources.tblEmailSettings, Properties.Resources.tblEmailSettings_EmailName, selectedEmailServerName);
+            foreach (DataRow dr in dtSSL.Rows)
             {
                 emailSet.IsSslUsed = Convert.ToBoolean(dr[0]);
             }
@@ -820,9 +817,9 @@ namespace ReportManager.RMForms
         /// Get Default recipient email settings
         /// </summary>
         /// <returns>Default recipient email settings(or owner email setting acount)</returns>
-        private string GerDefaultEmailSettings()
+        private string GetDefaultEmailSettings()
         {
-            string defaultSettingEmae = null;
+            string defaultSettingName = null;
 
             // The flag column name is taken from the recipients resource while the table is the
             // email settings table. Both resources must name the same column for this lookup to
@@ -830,9 +827,9 @@ namespace ReportManager.RMForms
             DataTable values = MainQueries.LoadData(Properties.Resources.tblEmailSettings_EmailName, Properties.Resources.tblEmailSettings, Properties.Resources.tblRecipients_IsSelected, true);
             // Every column of every matching row overwrites the result, so if more than one
             // account is flagged the last one read wins. If none is flagged the result is null.
-            foreach (DataRow dr in values.Rows) for (int i = 0; i < values.Columns.Count; i++) defaultSettingEmae = dr[i].ToString();
+            foreach (DataRow dr in values.Rows) for (int i = 0; i < values.Columns.Count; i++) defaultSettingName = dr[i].ToString();
 
-            return defaultSettingEmae;
+            return defaultSettingName;
         }
 
         /// <summary>
@@ -902,7 +899,6 @@ namespace ReportManager.RMForms
         private void LoadStandartEmailSettings()
         {
             var serversList = new List<string>();
-            serversList.Clear();
             emailSet.lstStandartEmailServers.Items.Clear();
 
             // load new Standart email Settings list
@@ -923,20 +919,20 @@ namespace ReportManager.RMForms
             // Only the name, server, port and SSL come from the preset. The address and password
             // stay as the user typed them.
             emailSet.EmailName = selectedStandartEmailSettings;
-            DataTable readValues2 = MainQueries.SelectData(Properties.Resources.tblStandartEmailSettings_SmtpServer, Properties.Resources.tblStandartEmailSettings, Properties.Resources.tblStandartEmailSettings_Name, selectedStandartEmailSettings);
-            foreach (DataRow dr in readValues2.Rows)
+            DataTable dtServer = MainQueries.SelectData(Properties.Resources.tblStandartEmailSettings_SmtpServer, Properties.Resources.tblStandartEmailSettings, Properties.Resources.tblStandartEmailSettings_Name, selectedStandartEmailSettings);
+            foreach (DataRow dr in dtServer.Rows)
             {
                 emailSet.SmtpServer = dr[0].ToString();
             }
 
-            DataTable readValues3 = MainQueries.SelectData(Properties.Resources.tblStandartEmailSettings_SmtpPort, Properties.Resources.tblStandartEmailSettings, Properties.Resources.tblStandartEmailSettings_Name, selectedStandartEmailSettings);
-            foreach (DataRow dr in readValues3.Rows)
+            DataTable dtPort = MainQueries.SelectData(Properties.Resources.tblStandartEmailSettings_SmtpPort, Properties.Resources.tblStandartEmailSettings, Properties.Resources.tblStandartEmailSettings_Name, selectedStandartEmailSettings);
+            foreach (DataRow dr in dtPort.Rows)
             {
                 emailSet.SmtpPort = Convert.ToInt32(dr[0]);
             }
 
-            DataTable readValues4 = MainQueries.SelectData(Properties.Resources.tblStandartEmailSettings_IsSSL, Properties.Resources.tblStandartEmailSettings, Properties.Resources.tblStandartEmailSettings_Name, selectedStandartEmailSettings);
-            foreach (DataRow dr in readValues4.Rows)
+            DataTable dtSSL = MainQueries.SelectData(Properties.Resources.tblStandartEmailSettings_IsSSL, Properties.Resources.tblStandartEmailSettings, Properties.Resources.tblStandartEmailSettings_Name, selectedStandartEmailSettings);
+            foreach (DataRow dr in dtSSL.Rows)
             {
                 emailSet.IsSslUsed = Convert.ToBoolean(dr[0]);
             }
@@ -972,7 +968,6 @@ namespace ReportManager.RMForms
         private void LoadYears()
         {
             var itemsList = new List<string>();
-            itemsList.Clear();
             history.lstYear.Items.Clear();
 
             DataTable dt = MainQueries.LoadData(Properties.Resources.tblYears_colYear, Properties.Resources.tblYears);
@@ -1044,8 +1039,8 @@ namespace ReportManager.RMForms
                 // The report title is built from the file's last write time, not from its name or
                 // content. A file last written on 5 March gives a title such as "05 - March", with
                 // the month name taken from the current culture.
-                var reportTitle = Convert.ToDateTime(dtLastChange).ToString("dd - MMMM");
-                var year = Convert.ToDateTime(dtLastChange).ToString("yyyy");
+                var reportTitle = dtLastChange.ToString("dd - MMMM");
+                var year = dtLastChange.ToString("yyyy");
                 var reportText = manager.ReadTxtFile(file);
 
                 // A report is skipped when a row with the same title and year id already exists,
