@@ -34,7 +34,7 @@ namespace ReportManager
 
         public string ReportTags
         {
-            get { return tbTags == null ? "" : tbTags.Text; ; }
+            get { return tbTags == null ? "" : tbTags.Text; }
             set { tbTags.Text = value; }
         }
 

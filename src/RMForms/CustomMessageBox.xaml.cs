@@ -20,7 +20,7 @@ namespace ReportManager.RMForms
            "DefaultResult",
            typeof(MessageBoxResult),
            typeof(CustomMessageBox),
-           new UIPropertyMetadata((MessageBoxResult)MessageBoxResult.None));
+           new UIPropertyMetadata(MessageBoxResult.None));
 
         /// <summary>
         /// The message.

@@ -200,17 +200,16 @@ namespace ReportManager.RMForms
         /// <returns>True, если данные есть, False - отсутствуют</returns>
         private bool CheckDataPresents(string value)
         {
-            List<string> dataID = new List<string>();
-            DataTable dataTable = new DataTable();
+            List<string> checkedValues = new List<string>();
             // Only the name column is selected, so any returned row means the name is taken.
-            dataTable = MainQueries.SelectData(Properties.Resources.tblStandartEmailSettings_Name, Properties.Resources.tblStandartEmailSettings, Properties.Resources.tblStandartEmailSettings_Name, value);
+            DataTable dataTable = MainQueries.SelectData(Properties.Resources.tblStandartEmailSettings_Name, Properties.Resources.tblStandartEmailSettings, Properties.Resources.tblStandartEmailSettings_Name, value);
             foreach (DataRow dr in dataTable.Rows)
             {
                 for (int i = 0; i < dataTable.Columns.Count; i++) 
-                    dataID.Add(dr[i].ToString());
+                    checkedValues.Add(dr[i].ToString());
             }
 
-            return Convert.ToBoolean(dataID.Count > 0);
+            return checkedValues.Count > 0;
         }
         
         /// <summary>
@@ -236,8 +235,7 @@ namespace ReportManager.RMForms
         private void LoadEmailSettings()
         {
             lstStandartEmailServers.Items.Clear();
-            DataTable dataTable = new DataTable();
-            dataTable = MainQueries.LoadData(Properties.Resources.tblStandartEmailSettings_Name, Properties.Resources.tblStandartEmailSettings );
+            DataTable dataTable = MainQueries.LoadData(Properties.Resources.tblStandartEmailSettings_Name, Properties.Resources.tblStandartEmailSettings );
             foreach (DataRow dr in dataTable.Rows)
             {
                 for (int i = 0; i < dataTable.Columns.Count; i++)

@@ -167,19 +167,18 @@ namespace ReportManager.RMForms
         private bool CheckDataPresents(object value)
         {
          
-            List<string> listWithRecipients = new List<string>();
+            List<string> checkedValues = new List<string>();
             var resultList = MainQueries.SelectData(Properties.Resources.tblReports_ReportDate, Properties.Resources.tblReports, Properties.Resources.tblReports_ReportDate, value.ToString(), Properties.Resources.tblReports_Year, this.GetCurrentYearID);
             foreach (DataRow rows in resultList.Rows)
             {
                 for (int i = 0; i < resultList.Columns.Count; i++)
                 {
-                    listWithRecipients.Add(rows[i].ToString());
+                    checkedValues.Add(rows[i].ToString());
                 }
 
             }
 
-            bool result = listWithRecipients.Count > 0;
-            return result;
+            return checkedValues.Count > 0;
         }
 
         private void ClearFields()

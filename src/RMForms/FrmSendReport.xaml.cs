@@ -204,7 +204,7 @@ namespace ReportManager.RMForms
                     CustomMessageBox.Show(ex.Message, Properties.Resources.FrmSendReport_Title, MessageBoxButton.OK, MessageBoxImage.Error);
                     return;
                 }
-                    this.Cursor = Cursors.AppStarting;
+                this.Cursor = Cursors.AppStarting;
                 if (CustomMessageBox.Show(Properties.Resources.MsgString_MessageSuccessfullySent,
                     Properties.Resources.FrmSendReport_Title,
                     MessageBoxButton.OK,
@@ -248,13 +248,11 @@ namespace ReportManager.RMForms
                 Properties.Resources.tblRecipients_IsSelected,
                 true);
 
-            DataRow drRecipients;
             // With several selected rows, the last one wins. With no rows, the address keeps
             // whatever it had.
             foreach (DataRow row in dtRecipients.Rows)
             {
-                drRecipients = row;
-                RecipientAddress = drRecipients[0].ToString();
+                RecipientAddress = row[0].ToString();
             }
             
             /* SMTP Server */
@@ -266,8 +264,7 @@ namespace ReportManager.RMForms
 
             foreach (DataRow row in dtServer.Rows)
             {
-                drRecipients = row;
-                SmtpServer = drRecipients[0].ToString();
+                SmtpServer = row[0].ToString();
             }
             
             /* SMTP Port */
@@ -279,10 +276,9 @@ namespace ReportManager.RMForms
 
             foreach (DataRow row in dtPort.Rows)
             {
-                drRecipients = row;
                 // Convert.ToInt32 throws on a DBNull or non-numeric port, which stops the loading
                 // of everything after it.
-                SmtpPort = Convert.ToInt32(drRecipients[0]);
+                SmtpPort = Convert.ToInt32(row[0]);
             }
 
             /* IsSSL */
@@ -294,8 +290,7 @@ namespace ReportManager.RMForms
 
             foreach (DataRow row in dtSSL.Rows)
             {
-                drRecipients = row;
-                IsSSL = Convert.ToBoolean(drRecipients[0]);
+                IsSSL = Convert.ToBoolean(row[0]);
             }
 
             /* Email */
@@ -307,8 +302,7 @@ namespace ReportManager.RMForms
 
             foreach (DataRow row in dtEmail.Rows)
             {
-                drRecipients = row;
-                From = drRecipients[0].ToString();
+                From = row[0].ToString();
             }
 
             /* Password */
@@ -320,10 +314,9 @@ namespace ReportManager.RMForms
 
             foreach (DataRow row in dtPassword.Rows)
             {
-                drRecipients = row;
                 // The stored value is decoded through the manager. Password stays null if no
                 // settings row is selected, which then fails the send check.
-                Password = manager.DecriptPassword(drRecipients[0].ToString());
+                Password = manager.DecriptPassword(row[0].ToString());
             }
         }
 
