@@ -68,8 +68,7 @@ namespace ReportManager
             var report = new StringBuilder(); 
             foreach (var rowReport in fileContent)
             {
-                var temp = rowReport;
-                if (temp.Replace(" ","").Contains("<ReportParametersLayout>"))
+                if (rowReport.Replace(" ","").Contains("<ReportParametersLayout>"))
                 {
                     paramExcluding = false;
                 }
@@ -86,11 +85,11 @@ namespace ReportManager
                     }
                    if(paramExcluding)
                     {
-                        report.AppendLine(temp);
+                        report.AppendLine(rowReport);
                     }
                   
                 }
-                if (temp.Replace(" ","").Contains("</ReportParametersLayout>"))
+                if (rowReport.Replace(" ","").Contains("</ReportParametersLayout>"))
                 {
                     paramExcluding = true;
                 }

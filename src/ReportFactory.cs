@@ -132,7 +132,7 @@ namespace ReportManager
                 byte[] bytes = _localReport.Render(
                     _reportFormat.ToString(), null, out mimeType, out encoding, out fileNameExtension, out streams, out warnings);
 
-                string fileName = Path.Combine(_tempDir, string.Format("{0}~{1}", layout.ToString(), DateTime.Now.Ticks)) + getExtension();
+                string fileName = Path.Combine(_tempDir, string.Format("{0}~{1}", layout, DateTime.Now.Ticks)) + getExtension();
                 File.WriteAllBytes(fileName, bytes);
 
                 return fileName;

@@ -243,9 +243,9 @@ namespace ReportManager
                     // <br> must be replaced before tags are stripped, or the strip step would
                     // remove it with no newline; "<br/>" is not matched and is stripped. For
                     // example, <td>A&nbsp;B<br>&amp;C</td> becomes "AB", a newline, then "&C".
-                    string str = regexLineBreak.Replace(tdMatch.Value, Environment.NewLine.ToString());
+                    string str = regexLineBreak.Replace(tdMatch.Value, Environment.NewLine);
                     str = regexSpaceRemove.Replace(str, "");
-                    str = regexTdRemove.Replace(str, "").ToString();
+                    str = regexTdRemove.Replace(str, "");
                     // Entities are decoded after stripping, so "&lt;b&gt;" survives as the literal
                     // text "<b>".
                     result.Add(HttpUtility.HtmlDecode(str));
